@@ -35,5 +35,9 @@ namespace BriteZa.TelvoTo
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(9)]
 		public virtual extern void WriteImages([In][MarshalAs(UnmanagedType.Struct)] object varImages);
+
+		public virtual extern event _ISimpleDeviceEvents_DeviceChangeEventHandler DeviceChange;
+
+		public virtual extern event _ISimpleDeviceEvents_ActionExecuteEventHandler ActionExecute;
 	}
 }

@@ -30,5 +30,9 @@ namespace BriteZa.TelvoTo
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(7)]
 		public virtual extern bool IsKeyUp([In] int key);
+
+		public virtual extern event _IKeyboardEvents_KeyDownEventHandler KeyDown;
+
+		public virtual extern event _IKeyboardEvents_KeyUpEventHandler KeyUp;
 	}
 }

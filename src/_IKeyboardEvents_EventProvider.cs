@@ -182,6 +182,18 @@ namespace BriteZa.TelvoTo
 			}
 		}
 
+		event _IKeyboardEvents_KeyDownEventHandler _IKeyboardEvents_Event.KeyDown
+		{
+			add { this.add_KeyDown(value); }
+			remove { this.remove_KeyDown(value); }
+		}
+
+		event _IKeyboardEvents_KeyUpEventHandler _IKeyboardEvents_Event.KeyUp
+		{
+			add { this.add_KeyUp(value); }
+			remove { this.remove_KeyUp(value); }
+		}
+
 		public _IKeyboardEvents_EventProvider(object pContainer)
 		{
 			this.m_ConnectionPointContainer = (IConnectionPointContainer)pContainer;
@@ -189,8 +201,40 @@ namespace BriteZa.TelvoTo
 
 		public void Dispose()
 		{
-			this.Finalize();
+			this.Release();
 			GC.SuppressFinalize(this);
+		}
+
+		~_IKeyboardEvents_EventProvider()
+		{
+			this.Release();
+		}
+
+		/// <summary>
+		/// Unadvises every sink still in the list and releases the connection point. The GC runs
+		/// it too, so nothing it meets escapes.
+		/// </summary>
+		private void Release()
+		{
+			Monitor.Enter(this);
+			try
+			{
+				if (this.m_ConnectionPoint != null)
+				{
+					foreach (_IKeyboardEvents_SinkHelper sinkHelper in this.m_aEventSinkHelpers)
+					{
+						this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+					}
+					Marshal.ReleaseComObject(this.m_ConnectionPoint);
+				}
+			}
+			catch (Exception)
+			{
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
 		}
 	}
 }

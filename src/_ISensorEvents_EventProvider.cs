@@ -115,6 +115,12 @@ namespace BriteZa.TelvoTo
 			}
 		}
 
+		event _ISensorEvents_SensorInputEventHandler _ISensorEvents_Event.SensorInput
+		{
+			add { this.add_SensorInput(value); }
+			remove { this.remove_SensorInput(value); }
+		}
+
 		public _ISensorEvents_EventProvider(object pContainer)
 		{
 			this.m_ConnectionPointContainer = (IConnectionPointContainer)pContainer;
@@ -122,8 +128,40 @@ namespace BriteZa.TelvoTo
 
 		public void Dispose()
 		{
-			this.Finalize();
+			this.Release();
 			GC.SuppressFinalize(this);
+		}
+
+		~_ISensorEvents_EventProvider()
+		{
+			this.Release();
+		}
+
+		/// <summary>
+		/// Unadvises every sink still in the list and releases the connection point. The GC runs
+		/// it too, so nothing it meets escapes.
+		/// </summary>
+		private void Release()
+		{
+			Monitor.Enter(this);
+			try
+			{
+				if (this.m_ConnectionPoint != null)
+				{
+					foreach (_ISensorEvents_SinkHelper sinkHelper in this.m_aEventSinkHelpers)
+					{
+						this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+					}
+					Marshal.ReleaseComObject(this.m_ConnectionPoint);
+				}
+			}
+			catch (Exception)
+			{
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
 		}
 	}
 }

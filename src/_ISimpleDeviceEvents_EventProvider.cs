@@ -180,6 +180,18 @@ namespace BriteZa.TelvoTo
 			}
 		}
 
+		event _ISimpleDeviceEvents_DeviceChangeEventHandler _ISimpleDeviceEvents_Event.DeviceChange
+		{
+			add { this.add_DeviceChange(value); }
+			remove { this.remove_DeviceChange(value); }
+		}
+
+		event _ISimpleDeviceEvents_ActionExecuteEventHandler _ISimpleDeviceEvents_Event.ActionExecute
+		{
+			add { this.add_ActionExecute(value); }
+			remove { this.remove_ActionExecute(value); }
+		}
+
 		public _ISimpleDeviceEvents_EventProvider(object pContainer)
 		{
 			this.m_ConnectionPointContainer = (IConnectionPointContainer)pContainer;
@@ -187,8 +199,40 @@ namespace BriteZa.TelvoTo
 
 		public void Dispose()
 		{
-			this.Finalize();
+			this.Release();
 			GC.SuppressFinalize(this);
+		}
+
+		~_ISimpleDeviceEvents_EventProvider()
+		{
+			this.Release();
+		}
+
+		/// <summary>
+		/// Unadvises every sink still in the list and releases the connection point. The GC runs
+		/// it too, so nothing it meets escapes.
+		/// </summary>
+		private void Release()
+		{
+			Monitor.Enter(this);
+			try
+			{
+				if (this.m_ConnectionPoint != null)
+				{
+					foreach (_ISimpleDeviceEvents_SinkHelper sinkHelper in this.m_aEventSinkHelpers)
+					{
+						this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+					}
+					Marshal.ReleaseComObject(this.m_ConnectionPoint);
+				}
+			}
+			catch (Exception)
+			{
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
 		}
 	}
 }
