@@ -58,15 +58,15 @@ namespace BriteZa.TelvoTo
 				{
 					this.Init();
 				}
-				_IKeyboardEvents_SinkHelper _IKeyboardEvents_SinkHelper = new _IKeyboardEvents_SinkHelper();
+				_IKeyboardEvents_SinkHelper sinkHelper = new _IKeyboardEvents_SinkHelper();
 				int cookie = 0;
 				// The delegate is assigned only after Advise returns, so a call arriving in
 				// between finds null and is ignored.
-				this.m_ConnectionPoint.Advise(_IKeyboardEvents_SinkHelper, out cookie);
-				_IKeyboardEvents_SinkHelper.m_dwCookie = cookie;
-				_IKeyboardEvents_SinkHelper.m_KeyDownDelegate = handler;
+				this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+				sinkHelper.m_dwCookie = cookie;
+				sinkHelper.m_KeyDownDelegate = handler;
 				// One sink per handler: adding the same handler twice needs two removals.
-				this.m_aEventSinkHelpers.Add(_IKeyboardEvents_SinkHelper);
+				this.m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -87,13 +87,13 @@ namespace BriteZa.TelvoTo
 					{
 						do
 						{
-							_IKeyboardEvents_SinkHelper _IKeyboardEvents_SinkHelper = (_IKeyboardEvents_SinkHelper)this.m_aEventSinkHelpers[i];
+							_IKeyboardEvents_SinkHelper sinkHelper = (_IKeyboardEvents_SinkHelper)this.m_aEventSinkHelpers[i];
 							// Sinks advised for KeyUp have a null KeyDown delegate and are skipped
 							// here.
-							if (_IKeyboardEvents_SinkHelper.m_KeyDownDelegate != null && _IKeyboardEvents_SinkHelper.m_KeyDownDelegate.Equals(handler))
+							if (sinkHelper.m_KeyDownDelegate != null && sinkHelper.m_KeyDownDelegate.Equals(handler))
 							{
 								this.m_aEventSinkHelpers.RemoveAt(i);
-								this.m_ConnectionPoint.Unadvise(_IKeyboardEvents_SinkHelper.m_dwCookie);
+								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								// Count covers KeyDown and KeyUp sinks together, so the connection
 								// point is released only when the last sink of either event goes.
 								if (count <= 1)
@@ -127,12 +127,12 @@ namespace BriteZa.TelvoTo
 				{
 					this.Init();
 				}
-				_IKeyboardEvents_SinkHelper _IKeyboardEvents_SinkHelper = new _IKeyboardEvents_SinkHelper();
+				_IKeyboardEvents_SinkHelper sinkHelper = new _IKeyboardEvents_SinkHelper();
 				int cookie = 0;
-				this.m_ConnectionPoint.Advise(_IKeyboardEvents_SinkHelper, out cookie);
-				_IKeyboardEvents_SinkHelper.m_dwCookie = cookie;
-				_IKeyboardEvents_SinkHelper.m_KeyUpDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IKeyboardEvents_SinkHelper);
+				this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+				sinkHelper.m_dwCookie = cookie;
+				sinkHelper.m_KeyUpDelegate = handler;
+				this.m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -153,13 +153,13 @@ namespace BriteZa.TelvoTo
 					{
 						do
 						{
-							_IKeyboardEvents_SinkHelper _IKeyboardEvents_SinkHelper = (_IKeyboardEvents_SinkHelper)this.m_aEventSinkHelpers[i];
+							_IKeyboardEvents_SinkHelper sinkHelper = (_IKeyboardEvents_SinkHelper)this.m_aEventSinkHelpers[i];
 							// Sinks advised for KeyDown have a null KeyUp delegate and are skipped
 							// here.
-							if (_IKeyboardEvents_SinkHelper.m_KeyUpDelegate != null && _IKeyboardEvents_SinkHelper.m_KeyUpDelegate.Equals(handler))
+							if (sinkHelper.m_KeyUpDelegate != null && sinkHelper.m_KeyUpDelegate.Equals(handler))
 							{
 								this.m_aEventSinkHelpers.RemoveAt(i);
-								this.m_ConnectionPoint.Unadvise(_IKeyboardEvents_SinkHelper.m_dwCookie);
+								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								// As with KeyDown, release happens only when no sink of either
 								// event remains.
 								if (count <= 1)

@@ -58,14 +58,14 @@ namespace BriteZa.TelvoTo
 				{
 					this.Init();
 				}
-				_ISensorEvents_SinkHelper _ISensorEvents_SinkHelper = new _ISensorEvents_SinkHelper();
+				_ISensorEvents_SinkHelper sinkHelper = new _ISensorEvents_SinkHelper();
 				int cookie = 0;
 				// Each handler gets its own sink and cookie, so a handler added twice is advised
 				// twice and needs two removals.
-				this.m_ConnectionPoint.Advise(_ISensorEvents_SinkHelper, out cookie);
-				_ISensorEvents_SinkHelper.m_dwCookie = cookie;
-				_ISensorEvents_SinkHelper.m_SensorInputDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_ISensorEvents_SinkHelper);
+				this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+				sinkHelper.m_dwCookie = cookie;
+				sinkHelper.m_SensorInputDelegate = handler;
+				this.m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -88,11 +88,11 @@ namespace BriteZa.TelvoTo
 					{
 						do
 						{
-							_ISensorEvents_SinkHelper _ISensorEvents_SinkHelper = (_ISensorEvents_SinkHelper)this.m_aEventSinkHelpers[i];
-							if (_ISensorEvents_SinkHelper.m_SensorInputDelegate != null && _ISensorEvents_SinkHelper.m_SensorInputDelegate.Equals(handler))
+							_ISensorEvents_SinkHelper sinkHelper = (_ISensorEvents_SinkHelper)this.m_aEventSinkHelpers[i];
+							if (sinkHelper.m_SensorInputDelegate != null && sinkHelper.m_SensorInputDelegate.Equals(handler))
 							{
 								this.m_aEventSinkHelpers.RemoveAt(i);
-								this.m_ConnectionPoint.Unadvise(_ISensorEvents_SinkHelper.m_dwCookie);
+								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);

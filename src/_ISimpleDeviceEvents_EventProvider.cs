@@ -58,15 +58,15 @@ namespace BriteZa.TelvoTo
 				{
 					this.Init();
 				}
-				_ISimpleDeviceEvents_SinkHelper _ISimpleDeviceEvents_SinkHelper = new _ISimpleDeviceEvents_SinkHelper();
+				_ISimpleDeviceEvents_SinkHelper sinkHelper = new _ISimpleDeviceEvents_SinkHelper();
 				int cookie = 0;
 				// The delegate is set only after Advise returns; a call arriving before that is
 				// ignored by the sink.
-				this.m_ConnectionPoint.Advise(_ISimpleDeviceEvents_SinkHelper, out cookie);
-				_ISimpleDeviceEvents_SinkHelper.m_dwCookie = cookie;
-				_ISimpleDeviceEvents_SinkHelper.m_DeviceChangeDelegate = handler;
+				this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+				sinkHelper.m_dwCookie = cookie;
+				sinkHelper.m_DeviceChangeDelegate = handler;
 				// One sink per handler, so the same handler added twice needs two removals.
-				this.m_aEventSinkHelpers.Add(_ISimpleDeviceEvents_SinkHelper);
+				this.m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -87,13 +87,13 @@ namespace BriteZa.TelvoTo
 					{
 						do
 						{
-							_ISimpleDeviceEvents_SinkHelper _ISimpleDeviceEvents_SinkHelper = (_ISimpleDeviceEvents_SinkHelper)this.m_aEventSinkHelpers[i];
+							_ISimpleDeviceEvents_SinkHelper sinkHelper = (_ISimpleDeviceEvents_SinkHelper)this.m_aEventSinkHelpers[i];
 							// Sinks advised for ActionExecute have a null DeviceChange delegate
 							// and are skipped.
-							if (_ISimpleDeviceEvents_SinkHelper.m_DeviceChangeDelegate != null && _ISimpleDeviceEvents_SinkHelper.m_DeviceChangeDelegate.Equals(handler))
+							if (sinkHelper.m_DeviceChangeDelegate != null && sinkHelper.m_DeviceChangeDelegate.Equals(handler))
 							{
 								this.m_aEventSinkHelpers.RemoveAt(i);
-								this.m_ConnectionPoint.Unadvise(_ISimpleDeviceEvents_SinkHelper.m_dwCookie);
+								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								// Count spans both events' sinks, so the connection point is
 								// released only when the very last one is removed.
 								if (count <= 1)
@@ -125,12 +125,12 @@ namespace BriteZa.TelvoTo
 				{
 					this.Init();
 				}
-				_ISimpleDeviceEvents_SinkHelper _ISimpleDeviceEvents_SinkHelper = new _ISimpleDeviceEvents_SinkHelper();
+				_ISimpleDeviceEvents_SinkHelper sinkHelper = new _ISimpleDeviceEvents_SinkHelper();
 				int cookie = 0;
-				this.m_ConnectionPoint.Advise(_ISimpleDeviceEvents_SinkHelper, out cookie);
-				_ISimpleDeviceEvents_SinkHelper.m_dwCookie = cookie;
-				_ISimpleDeviceEvents_SinkHelper.m_ActionExecuteDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_ISimpleDeviceEvents_SinkHelper);
+				this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+				sinkHelper.m_dwCookie = cookie;
+				sinkHelper.m_ActionExecuteDelegate = handler;
+				this.m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -151,13 +151,13 @@ namespace BriteZa.TelvoTo
 					{
 						do
 						{
-							_ISimpleDeviceEvents_SinkHelper _ISimpleDeviceEvents_SinkHelper = (_ISimpleDeviceEvents_SinkHelper)this.m_aEventSinkHelpers[i];
+							_ISimpleDeviceEvents_SinkHelper sinkHelper = (_ISimpleDeviceEvents_SinkHelper)this.m_aEventSinkHelpers[i];
 							// Sinks advised for DeviceChange have a null ActionExecute delegate
 							// and are skipped.
-							if (_ISimpleDeviceEvents_SinkHelper.m_ActionExecuteDelegate != null && _ISimpleDeviceEvents_SinkHelper.m_ActionExecuteDelegate.Equals(handler))
+							if (sinkHelper.m_ActionExecuteDelegate != null && sinkHelper.m_ActionExecuteDelegate.Equals(handler))
 							{
 								this.m_aEventSinkHelpers.RemoveAt(i);
-								this.m_ConnectionPoint.Unadvise(_ISimpleDeviceEvents_SinkHelper.m_dwCookie);
+								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
