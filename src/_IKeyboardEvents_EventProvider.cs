@@ -22,7 +22,6 @@ namespace BriteZa.TelvoTo
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint connectionPoint = null;
 			Guid guid = new Guid(new byte[]
 			{
 				168,
@@ -44,7 +43,7 @@ namespace BriteZa.TelvoTo
 			});
 			// Looks up the connection point for the outgoing interface identified by the bytes
 			// above.
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out connectionPoint);
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out IConnectionPoint connectionPoint);
 			this.m_ConnectionPoint = connectionPoint;
 			this.m_aEventSinkHelpers = new ArrayList();
 		}
@@ -59,10 +58,9 @@ namespace BriteZa.TelvoTo
 					this.Init();
 				}
 				_IKeyboardEvents_SinkHelper sinkHelper = new _IKeyboardEvents_SinkHelper();
-				int cookie = 0;
 				// The delegate is assigned only after Advise returns, so a call arriving in
 				// between finds null and is ignored.
-				this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+				this.m_ConnectionPoint.Advise(sinkHelper, out int cookie);
 				sinkHelper.m_dwCookie = cookie;
 				sinkHelper.m_KeyDownDelegate = handler;
 				// One sink per handler: adding the same handler twice needs two removals.
@@ -128,8 +126,7 @@ namespace BriteZa.TelvoTo
 					this.Init();
 				}
 				_IKeyboardEvents_SinkHelper sinkHelper = new _IKeyboardEvents_SinkHelper();
-				int cookie = 0;
-				this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+				this.m_ConnectionPoint.Advise(sinkHelper, out int cookie);
 				sinkHelper.m_dwCookie = cookie;
 				sinkHelper.m_KeyUpDelegate = handler;
 				this.m_aEventSinkHelpers.Add(sinkHelper);

@@ -22,7 +22,6 @@ namespace BriteZa.TelvoTo
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint connectionPoint = null;
 			Guid guid = new Guid(new byte[]
 			{
 				74,
@@ -44,7 +43,7 @@ namespace BriteZa.TelvoTo
 			});
 			// Looks up the container's connection point for the outgoing interface identified by
 			// the bytes above.
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out connectionPoint);
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out IConnectionPoint connectionPoint);
 			this.m_ConnectionPoint = connectionPoint;
 			this.m_aEventSinkHelpers = new ArrayList();
 		}
@@ -59,10 +58,9 @@ namespace BriteZa.TelvoTo
 					this.Init();
 				}
 				_ISensorEvents_SinkHelper sinkHelper = new _ISensorEvents_SinkHelper();
-				int cookie = 0;
 				// Each handler gets its own sink and cookie, so a handler added twice is advised
 				// twice and needs two removals.
-				this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+				this.m_ConnectionPoint.Advise(sinkHelper, out int cookie);
 				sinkHelper.m_dwCookie = cookie;
 				sinkHelper.m_SensorInputDelegate = handler;
 				this.m_aEventSinkHelpers.Add(sinkHelper);

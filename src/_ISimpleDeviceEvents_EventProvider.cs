@@ -22,7 +22,6 @@ namespace BriteZa.TelvoTo
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint connectionPoint = null;
 			Guid guid = new Guid(new byte[]
 			{
 				22,
@@ -44,7 +43,7 @@ namespace BriteZa.TelvoTo
 			});
 			// Looks up the connection point for the outgoing interface identified by the bytes
 			// above.
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out connectionPoint);
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out IConnectionPoint connectionPoint);
 			this.m_ConnectionPoint = connectionPoint;
 			this.m_aEventSinkHelpers = new ArrayList();
 		}
@@ -59,10 +58,9 @@ namespace BriteZa.TelvoTo
 					this.Init();
 				}
 				_ISimpleDeviceEvents_SinkHelper sinkHelper = new _ISimpleDeviceEvents_SinkHelper();
-				int cookie = 0;
 				// The delegate is set only after Advise returns; a call arriving before that is
 				// ignored by the sink.
-				this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+				this.m_ConnectionPoint.Advise(sinkHelper, out int cookie);
 				sinkHelper.m_dwCookie = cookie;
 				sinkHelper.m_DeviceChangeDelegate = handler;
 				// One sink per handler, so the same handler added twice needs two removals.
@@ -126,8 +124,7 @@ namespace BriteZa.TelvoTo
 					this.Init();
 				}
 				_ISimpleDeviceEvents_SinkHelper sinkHelper = new _ISimpleDeviceEvents_SinkHelper();
-				int cookie = 0;
-				this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+				this.m_ConnectionPoint.Advise(sinkHelper, out int cookie);
 				sinkHelper.m_dwCookie = cookie;
 				sinkHelper.m_ActionExecuteDelegate = handler;
 				this.m_aEventSinkHelpers.Add(sinkHelper);
