@@ -7,7 +7,7 @@ namespace BriteZa.TelvoTo
 	/// ComImport coclass: the runtime creates the COM object by this CLSID and forwards the extern
 	/// members to it, so they have no bodies.
 	/// </summary>
-	[Guid("82C5AB54-C92C-4D52-AAC5-27E25E22604C"), ComSourceInterfaces(typeof(_ISimpleDeviceEvents)), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType((short)2)]
+	[Guid("82C5AB54-C92C-4D52-AAC5-27E25E22604C"), ComSourceInterfaces(typeof(_ISimpleDeviceEvents)), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	public class DeviceClass : ISimpleDevice, Device, _ISimpleDeviceEvents_Event
 	{
 		/// <summary>

@@ -6,7 +6,7 @@ namespace BriteZa.TelvoTo
 	/// <summary>
 	/// Members bind by vtable order, so the declaration order must not change.
 	/// </summary>
-	[ComImport, TypeLibType((short)0x1040), Guid("D6F968E7-2993-48D7-AF24-8B602D925B2C")]
+	[ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("D6F968E7-2993-48D7-AF24-8B602D925B2C")]
 	public interface IKeyboard
 	{
 		/// <summary>

@@ -7,7 +7,7 @@ namespace BriteZa.TelvoTo
 	/// Member order fixes the vtable slots for early-bound calls, so members must not be reordered
 	/// or inserted.
 	/// </summary>
-	[ComImport, TypeLibType((short)0x1040), Guid("CB3BF65E-0816-482A-BB11-64AF1E837812")]
+	[ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("CB3BF65E-0816-482A-BB11-64AF1E837812")]
 	public interface ISimpleDevice
 	{
 		[MethodImpl(MethodImplOptions.InternalCall)]

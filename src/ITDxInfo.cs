@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace BriteZa.TelvoTo
 {
-	[ComImport, TypeLibType((short)0x1040), Guid("00612962-8FB6-47B2-BF98-4E8C0FF5F559")]
+	[ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("00612962-8FB6-47B2-BF98-4E8C0FF5F559")]
 	public interface ITDxInfo
 	{
 		/// <summary>

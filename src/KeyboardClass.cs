@@ -4,10 +4,10 @@ using System.Runtime.InteropServices;
 namespace BriteZa.TelvoTo
 {
 	/// <summary>
-	/// Creatable, aggregatable COM class (flags 0x402). Key events reach .NET through the
+	/// Creatable, aggregatable COM class. Key events reach .NET through the
 	/// _IKeyboardEvents source interface.
 	/// </summary>
-	[Guid("25BBE090-583A-4903-A61B-D0EC629AC4EC"), ComSourceInterfaces(typeof(_IKeyboardEvents)), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType((short)0x402)]
+	[Guid("25BBE090-583A-4903-A61B-D0EC629AC4EC"), ComSourceInterfaces(typeof(_IKeyboardEvents)), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FAggregatable)]
 	public class KeyboardClass : IKeyboard, Keyboard, _IKeyboardEvents_Event
 	{
 		/// <summary>

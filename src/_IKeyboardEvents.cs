@@ -7,7 +7,7 @@ namespace BriteZa.TelvoTo
 	/// Dispatch-only event interface. The driver raises events by DispId, so 1 and 2 must stay
 	/// fixed.
 	/// </summary>
-	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch), ComImport, TypeLibType((short)0x1000), Guid("6B6BB0A8-4491-40CF-B1A9-C15A801FE151")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch), ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable), Guid("6B6BB0A8-4491-40CF-B1A9-C15A801FE151")]
 	public interface _IKeyboardEvents
 	{
 		[MethodImpl(MethodImplOptions.InternalCall)]

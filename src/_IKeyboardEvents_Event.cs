@@ -6,7 +6,7 @@ namespace BriteZa.TelvoTo
 	/// Managed face of _IKeyboardEvents. The attribute tells the runtime which provider to create
 	/// when a program subscribes.
 	/// </summary>
-	[ComEventInterface(typeof(_IKeyboardEvents), typeof(_IKeyboardEvents_EventProvider)), TypeLibType((short)16), ComVisible(false)]
+	[ComEventInterface(typeof(_IKeyboardEvents), typeof(_IKeyboardEvents_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
 	public interface _IKeyboardEvents_Event
 	{
 		event _IKeyboardEvents_KeyDownEventHandler KeyDown;

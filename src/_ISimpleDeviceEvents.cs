@@ -7,7 +7,7 @@ namespace BriteZa.TelvoTo
 	/// Raised by the driver through IDispatch. DispIds 1 and 2 select DeviceChange and
 	/// ActionExecute and must stay fixed.
 	/// </summary>
-	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType((short)0x1000), Guid("8FE3A216-E235-49A6-9136-F9D81FDADEF5"), ComImport]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable), Guid("8FE3A216-E235-49A6-9136-F9D81FDADEF5"), ComImport]
 	public interface _ISimpleDeviceEvents
 	{
 		[MethodImpl(MethodImplOptions.InternalCall)]
